@@ -1,0 +1,7 @@
+namespace mycalendar
+{
+    class Connection
+    {
+        public static int FactID;
+    }
+}
