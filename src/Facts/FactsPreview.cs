@@ -50,6 +50,7 @@ namespace mycalendar
             db = new SQLite.SQLiteConnection(dpPath, true);
 
             db.CreateTable<FactClass>();
+            db.CreateTable<LocationClass>();
 
             //******EVENTS******
 
