@@ -26,14 +26,7 @@ namespace Android.Runtime
         internal static TextWriter Out = Console.Out;
 
         // the app's Resource class, as its designer file names it
-        internal static Type Resources
-        {
-            get
-            {
-                var app = typeof(Phone).Assembly;
-                return app.GetType(app.GetCustomAttribute<ResourceDesignerAttribute>().FullName);
-            }
-        }
+        internal static readonly Type Resources = typeof(Phone).Assembly.GetType(typeof(Phone).Assembly.GetCustomAttribute<ResourceDesignerAttribute>().FullName);
 
         public static void Main() => Run(Console.In, Console.Out);
 
