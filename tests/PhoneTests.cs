@@ -64,6 +64,8 @@ namespace mycalendar.Tests
         {
             var output = Run(Facts + "click btnCreateFact\ntype etName CHRIS\nclick btnSaveFact\nselect SpFactLocation 2\n");
             Assert.EndsWith("*ΌΛΑ\nlistFacts: \n" + Anna + Bob + "  3 | CHRIS (White) |  (White) | 0\n", output);
+            // before any location exists, the fact is saved without one
+            Assert.EndsWith("*ΌΛΑ\nlistFacts: \n  1 | ANNA (White) |  (White) | 0\n", Run("click btnFacts\nclick btnCreateFact\ntype etName ANNA\nclick btnSaveFact\n"));
         }
 
         [Fact]
@@ -85,9 +87,11 @@ namespace mycalendar.Tests
         [Fact]
         public void SearchesFactsByNameInAnyLocation()
         {
-            var output = Run(Facts + "type edtSearchFacts ob\ntype edtSearchFacts\n");
+            const string Maria = "  3 | Μαρία (White) |  (White) | 0\n";
+            var output = Run(Facts + "click btnCreateFact\ntype etName Μαρία\nclick btnSaveFact\ntype edtSearchFacts ob\ntype edtSearchFacts μαρ\ntype edtSearchFacts\n");
             Assert.Contains("edtSearchFacts: ob\nSpFactLocation: *Athens | Rome | ΌΛΑ\nlistFacts: \n" + Bob + ">", output);
-            Assert.EndsWith("listFacts: \n" + Anna, output);
+            Assert.Contains("edtSearchFacts: μαρ\nSpFactLocation: *Athens | Rome | ΌΛΑ\nlistFacts: \n" + Maria + ">", output);
+            Assert.EndsWith("listFacts: \n" + Anna + Maria, output);
         }
 
         [Fact]

@@ -150,7 +150,7 @@ namespace mycalendar
             }
             else
             {
-                var FactValues = (LocationSpinner.SelectedItem).ToString();
+                var FactValues = LocationSpinner.SelectedItem?.ToString();
 
                 // facts to database
 

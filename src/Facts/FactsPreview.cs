@@ -84,7 +84,7 @@ namespace mycalendar
             }
             else
             {
-                var results = db.Query<FactClass>("select * from FactClass where Name like ?", "%" + Searchtxt.Text.ToUpper() + "%");
+                var results = db.Query<FactClass>("select * from FactClass").Where(x => x.Name.ToUpper().Contains(Searchtxt.Text.ToUpper()));
 
                 mItems = new List<FactClass>();
 
