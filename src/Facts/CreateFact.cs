@@ -172,7 +172,7 @@ namespace mycalendar
                 else
                 {
                     //UPDATE
-                   var EditFactQuery = db.Query<FactClass>("update  FactClass set Name=?,Phone=?,Comments=?,Active =?,Location=? where _id=?", Name.Text, Phone.Text, Comments.Text, Situation, FactValues, Connection.FactID);
+                   db.Query<FactClass>("update  FactClass set Name=?,Phone=?,Comments=?,Active =?,Location=? where _id=?", Name.Text, Phone.Text, Comments.Text, Situation, FactValues, Connection.FactID);
                     StartActivity(typeof(FactsPreview));
 
 

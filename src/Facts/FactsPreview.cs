@@ -116,12 +116,11 @@ namespace mycalendar
                     {
                         //deleting row
                         Console.WriteLine(mItems[e.Position].id);
-                        var idvalue = Convert.ToInt32(mItems[e.Position].id);
+                        var idvalue = mItems[e.Position].id;
                         var deleterow = db
                             .Table<FactClass>()                            
                             .Where((x) => x.id == idvalue)
                             .FirstOrDefault();
-                        var deleterowid = deleterow.id;
                        
                         db.Delete(deleterow);
                         
