@@ -13,7 +13,7 @@ namespace mycalendar
     {        
         
         private SQLite.SQLiteConnection db;
-        private string dpPath;
+        private string dbPath;
 
         private EditText Name;
         private EditText Phone;
@@ -63,9 +63,9 @@ namespace mycalendar
             SpinnerID = new List<string>();
 
             //-----PATH-----//
-            dpPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
+            dbPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
             //-----CONNECT TO DATABASE(CREATE IF ITS NOT)-----
-            db = new SQLite.SQLiteConnection(dpPath, true);
+            db = new SQLite.SQLiteConnection(dbPath, true);
 
            
             //*****Spinner*****for Location

@@ -13,7 +13,7 @@ namespace mycalendar
         private EditText LocationText;
 
         private SQLite.SQLiteConnection db;
-        private string dpPath;
+        private string dbPath;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -28,9 +28,9 @@ namespace mycalendar
 
             CreateLocation.Click += SaveLocation_Click;
 
-            dpPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
+            dbPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
             //CONNECT TO DATABASE(CREATE IF ITS NOT)
-            db = new SQLite.SQLiteConnection(dpPath, true);
+            db = new SQLite.SQLiteConnection(dbPath, true);
 
 
         }

@@ -22,7 +22,7 @@ namespace mycalendar
 
         private SQLite.SQLiteConnection db;              
         private EditText Searchtxt;
-        private string dpPath;
+        private string dbPath;
         List<FactClass> mItems;
         ListView mlistview;
         protected override void OnCreate(Bundle savedInstanceState)
@@ -45,9 +45,9 @@ namespace mycalendar
             LocationSpinner = FindViewById<Spinner>(Resource.Id.SpFactLocation);
 
             //-----PATH-----//
-            dpPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
+            dbPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
             //-----CONNECT TO DATABASE(CREATE IF ITS NOT)-----
-            db = new SQLite.SQLiteConnection(dpPath, true);
+            db = new SQLite.SQLiteConnection(dbPath, true);
 
             db.CreateTable<FactClass>();
             db.CreateTable<LocationClass>();
@@ -107,7 +107,7 @@ namespace mycalendar
 
         private void Mlistview_ItemLongClick(object sender, ItemLongClickEventArgs e)
         {
-            SQLite.SQLiteConnection db = new SQLite.SQLiteConnection(dpPath, true);
+            SQLite.SQLiteConnection db = new SQLite.SQLiteConnection(dbPath, true);
             new Android.App.AlertDialog.Builder(this)
                 .SetMessage("Να γίνει διαγραφή του γεγονότος?")
                 .SetTitle("Προειδοποίηση")

@@ -10,7 +10,7 @@ namespace mycalendar
     public class LocationPreview : Activity
     {
         private SQLite.SQLiteConnection db;
-        private string dpPath;
+        private string dbPath;
         ListView mlistview;
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -21,9 +21,9 @@ namespace mycalendar
             mlistview = FindViewById<ListView>(Resource.Id.listLocations);
 
             //-----PATH-----//
-            dpPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
+            dbPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "dbsoft.db3");
             //-----CONNECT TO DATABASE(CREATE IF ITS NOT)-----
-            db = new SQLite.SQLiteConnection(dpPath, true);
+            db = new SQLite.SQLiteConnection(dbPath, true);
 
             db.CreateTable<LocationClass>();
 
