@@ -150,7 +150,7 @@ namespace mycalendar
             }
             else
             {
-                var FactValues = LocationSpinner.SelectedItem?.ToString();
+                var SelectedLocation = LocationSpinner.SelectedItem?.ToString();
 
                 // facts to database
 
@@ -164,7 +164,7 @@ namespace mycalendar
                     insertfacts.Phone = Phone.Text;
                     insertfacts.Comments = Comments.Text;
                     insertfacts.Active = Situation;                    
-                    insertfacts.Location = FactValues;
+                    insertfacts.Location = SelectedLocation;
                     
                     db.Insert(insertfacts);
                     StartActivity(typeof(FactsPreview));
@@ -172,7 +172,7 @@ namespace mycalendar
                 else
                 {
                     //UPDATE
-                   db.Query<FactClass>("update  FactClass set Name=?,Phone=?,Comments=?,Active =?,Location=? where _id=?", Name.Text, Phone.Text, Comments.Text, Situation, FactValues, Connection.FactID);
+                   db.Query<FactClass>("update  FactClass set Name=?,Phone=?,Comments=?,Active =?,Location=? where _id=?", Name.Text, Phone.Text, Comments.Text, Situation, SelectedLocation, Connection.FactID);
                     StartActivity(typeof(FactsPreview));
 
 

@@ -130,9 +130,9 @@ namespace mycalendar
                         //-------------EXISTING QUERY-------------//
                         string query;
                         object[] queryArgs = new object[0];
-                        var FactValues = (LocationSpinner.SelectedItem).ToString();
+                        var SelectedLocation = (LocationSpinner.SelectedItem).ToString();
 
-                        if (FactValues == "ΌΛΑ")
+                        if (SelectedLocation == "ΌΛΑ")
                         {
                             query = "select * from FactClass ";
                         }
@@ -140,7 +140,7 @@ namespace mycalendar
                         {
 
                             query = "select * from FactClass where Location=?";
-                            queryArgs = new object[] { FactValues };
+                            queryArgs = new object[] { SelectedLocation };
                         }
 
                         //omorfa idiwta pou einai
@@ -169,9 +169,9 @@ namespace mycalendar
         {
             string query;
             object[] queryArgs = new object[0];
-            var FactValues = (LocationSpinner.SelectedItem).ToString();
+            var SelectedLocation = (LocationSpinner.SelectedItem).ToString();
 
-            if (FactValues == "ΌΛΑ")
+            if (SelectedLocation == "ΌΛΑ")
             {
                 query = "select * from FactClass ";
             }
@@ -179,7 +179,7 @@ namespace mycalendar
             {
                 
                 query = "select * from FactClass where Location=?";
-                queryArgs = new object[] { FactValues };
+                queryArgs = new object[] { SelectedLocation };
             }
 
             //omorfa idiwta pou einai
